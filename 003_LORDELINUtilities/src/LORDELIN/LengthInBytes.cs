@@ -1,0 +1,17 @@
+using System;
+
+namespace LORDELIN
+{
+    /// <summary>
+    /// Attribute that records a field's size in bytes in Size.
+    /// </summary>
+    public class LengthInBytes : Attribute
+    {
+        private int _size;
+
+        public int Size
+        {
+            get; set; 
+        }
+    }
+}

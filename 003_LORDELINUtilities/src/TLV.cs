@@ -1,0 +1,53 @@
+using System;
+
+namespace LORDELIN.Utilities
+{
+    //---------------------------------------------------------------------------------
+    public class TLVException : System.Exception
+    {
+    }
+
+    /// <summary>
+    /// This class is used to store the tag, length and value for a TLV object.
+    /// <para>Use this when you know that you do not have nested TLV objects. Otherwise,
+    /// please use <code>CompositeTLV</code> as the container that has multiple TLV objects
+    /// inside.</para>
+    /// </summary>
+    public partial class TLV
+    {
+        /// <summary>
+        /// Tag is a byte array, so multi-byte tags are supported.
+        /// </summary>
+        private byte[] tag;
+        private int iLen;
+        private byte[] val;
+
+        /// <summary>
+        /// Static: shared across all TLV instances and threads.
+        /// </summary>
+        protected static string strLastError = String.Empty;
+
+        public static string LastError { get { return strLastError; } }
+
+        public string strTag { get; set; }
+        
+        public string strValue { get; set; }
+
+        /// <summary>
+        /// Formatted from the length on each read.
+        /// </summary>
+        public string strLength { get { return strLen(); } }
+
+        public byte[] Tag { get { return tag; } set { tag = value; } }
+
+        /// <summary>
+        /// Virtual so that CompositeTLV can build the value from its children.
+        /// </summary>
+        public virtual byte[] Value { get { return val; } set { val = value; } }
+
+        /// <summary>
+        /// Length of the value.
+        /// </summary>
+        public int Length { get { return iLen; } set { iLen = value; } }
+    }   // TLV EOF.....
+}   // namespace LORDELIN.Utilities

@@ -1,0 +1,7 @@
+namespace LORDELIN.Utilities
+{
+    //=========================================================================================================
+    public static class TagSequence
+    {
+    }   // class TagSequence
+}   // LORDELIN.Utilities
