@@ -1,5 +1,10 @@
 namespace LORDELIN.Utilities
 {
+    /// <summary>
+    /// Displays the text it is handed.
+    /// </summary>
+    public delegate void DisplayFunction(string text);
+
     //=========================================================================================================
     public class CDisplay
     {

@@ -10,6 +10,11 @@ namespace LORDELIN.Utilities
 		
 		// -----------------------------------------------
 
+		protected override void HandleMessage(object oMessage)
+		{
+			System.Console.WriteLine(oMessage);
+		}
+
 	}	// class CommandMessagePump
 
 }	// namespace LORDELIN.Utilities

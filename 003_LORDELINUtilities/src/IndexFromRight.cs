@@ -13,5 +13,7 @@ namespace LORDELIN.Utilities
         /// </summary>
         public static IndexFromRight NOT_FOUND = new IndexFromRight(-128);
 
+        public IndexFromRight(int i) { Index = i; }
+
     }   //===EOF====================================================================================================
 }

@@ -27,5 +27,27 @@ namespace LORDELIN.Utilities
         private LARGE_INTEGER Counter_Start;
         private LARGE_INTEGER Counter_End;
 
+        public PerfTimer()
+        {
+            LARGE_INTEGER freq = new LARGE_INTEGER();
+            QueryPerformanceFrequency(ref freq);
+            m_Frequency = freq.count;
+            QueryPerformanceCounter(ref Counter_Start);
+        }
+
+        /// <summary>
+        /// Time since construction in 100 ns ticks. Whole seconds and the remainder are scaled
+        /// apart, so the count is never multiplied by 10^7 and long runs do not overflow.
+        /// </summary>
+        public long Elapsed
+        {
+            get
+            {
+                QueryPerformanceCounter(ref Counter_End);
+                long count = Counter_End.count - Counter_Start.count;
+                return count / m_Frequency * TimeSpan.TicksPerSecond + count % m_Frequency * TimeSpan.TicksPerSecond / m_Frequency;
+            }
+        }
+
     } // class PerfTimer
 } // namespace LORDELIN.Utilities

@@ -49,5 +49,19 @@ namespace LORDELIN.Utilities
         /// Length of the value.
         /// </summary>
         public int Length { get { return iLen; } set { iLen = value; } }
+
+        /// <summary>
+        /// The length in BER form as upper-case hex: up to 0x7F one byte ("05"), above that 0x80 plus
+        /// the number of length bytes, then those bytes ("81C8", "820100").
+        /// </summary>
+        protected string strLen()
+        {
+            if (iLen <= 0x7F)
+                return iLen.ToString("X2");
+            string strBytes = iLen.ToString("X");
+            if (strBytes.Length % 2 != 0)
+                strBytes = "0" + strBytes;
+            return (0x80 + strBytes.Length / 2).ToString("X2") + strBytes;
+        }
     }   // TLV EOF.....
 }   // namespace LORDELIN.Utilities
