@@ -4,6 +4,9 @@ namespace LORDELIN.Utilities
     public class ArrayFromRight
     {
         private byte[] b;
+
+        public ArrayFromRight(byte[] b) { this.b = b; }
+
         /// <summary>
         /// Counts from the right: index 0 is the last byte. With a length of 4, n.Index 0 maps to
         /// b[3] and n.Index 3 maps to b[0].

@@ -50,5 +50,10 @@ namespace LORDELIN.Utilities
         /// </summary>
         public int Length { get { return iLen; } set { iLen = value; } }
 
+        /// <summary>
+        /// Sets Length to the length of Value; CompositeAsn1 callers invoke it after nesting objects.
+        /// </summary>
+        public void SetLength() { iLen = Value.Length; }
+
     }   //==========================================================
 }

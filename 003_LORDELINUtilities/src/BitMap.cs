@@ -4,6 +4,9 @@ namespace LORDELIN.Utilities
     public partial class BitMap
     {
         private byte[] val;
+
+        public BitMap(byte[] val) { this.val = val; }
+
         /// <summary>
         /// These are computed from val on every read, not cached.
         /// </summary>

@@ -11,6 +11,8 @@ namespace LORDELIN.Utilities
         private byte[] b;
         private int iHead, iTail;
 
+        public ByteQueue() { b = new byte[DEFAULT_CAPACITY]; }
+
         public int Length { get { return iTail - iHead; } }
         public int Capacity { get { return b.Length; } }
 

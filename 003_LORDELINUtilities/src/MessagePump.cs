@@ -16,7 +16,7 @@ namespace LORDELIN.Utilities
         public ThreadPriority PumpThreadPriority { get; set; }
 
         // in milliseconds
-        public int LoopInterval { get; set; }
+        public int LoopInterval { get { return m_iLoopInterval; } set { m_iLoopInterval = value; } }
 
         // -----------------------------------------------
 
@@ -37,6 +37,45 @@ namespace LORDELIN.Utilities
         /// The pause between queue checks, in milliseconds.
         /// </summary>
         protected int m_iLoopInterval = MessagePump.DAFAULT_LOOP_INTERVAL;
+
+        // -----------------------------------------------
+
+        protected MessagePump()
+        {
+            m_MessageQueue = Queue.Synchronized(new Queue());
+            PumpThreadPriority = ThreadPriority.Normal;
+        }
+
+        public void Start()
+        {
+            m_bContinue = true;
+            m_thread = new Thread(new ThreadStart(Pump));
+            m_thread.IsBackground = true;
+            m_thread.Priority = PumpThreadPriority;
+            m_thread.Start();
+        }
+
+        public void PostMessage(object oMessage)
+        {
+            m_MessageQueue.Enqueue(oMessage);
+        }
+
+        public void Stop()
+        {
+            m_bContinue = false;
+            m_thread.Join();
+        }
+
+        // The pump thread: hands each queued message to HandleMessage, then pauses LoopInterval ms.
+        private void Pump()
+        {
+            while (m_bContinue)
+            {
+                while (m_MessageQueue.Count > 0)
+                    HandleMessage(m_MessageQueue.Dequeue());
+                Thread.Sleep(m_iLoopInterval);
+            }
+        }
 
         // -----------------------------------------------
 

@@ -51,6 +51,11 @@ namespace LORDELIN.Utilities
         public int Length { get { return iLen; } set { iLen = value; } }
 
         /// <summary>
+        /// Sets Length to the length of Value; CompositeTLV callers invoke it after nesting objects.
+        /// </summary>
+        public void SetLength() { iLen = Value.Length; }
+
+        /// <summary>
         /// The length in BER form as upper-case hex: up to 0x7F one byte ("05"), above that 0x80 plus
         /// the number of length bytes, then those bytes ("81C8", "820100").
         /// </summary>
