@@ -105,16 +105,13 @@ namespace LORDELIN.Utilities
       DialogResult = DialogResult.OK;
     }
 
-    private void button3_Click(object sender, EventArgs e)
+    /// <summary>
+    /// button3 checks every item, button4 clears them all.
+    /// </summary>
+    private void button3_4_Click(object sender, EventArgs e)
     {
       for (int i = 0; i < TheCheckedListBox.Items.Count; i++)
-        TheCheckedListBox.SetItemChecked(i, true);
-    }
-
-    private void button4_Click(object sender, EventArgs e)
-    {
-      for (int i = 0; i < TheCheckedListBox.Items.Count; i++)
-        TheCheckedListBox.SetItemChecked(i, false);
+        TheCheckedListBox.SetItemChecked(i, sender == button3);
     }
 
     #region Windows Form Designer generated code
@@ -175,13 +172,13 @@ namespace LORDELIN.Utilities
       //
       this.button3.Name = "button3";
       this.button3.Text = "Check All";
-      this.button3.Click += new System.EventHandler(this.button3_Click);
+      this.button3.Click += new System.EventHandler(this.button3_4_Click);
       //
       // button4
       //
       this.button4.Name = "button4";
       this.button4.Text = "Clear All";
-      this.button4.Click += new System.EventHandler(this.button4_Click);
+      this.button4.Click += new System.EventHandler(this.button3_4_Click);
       //
       // flowLayoutPanel1
       //

@@ -25,10 +25,9 @@ namespace lordelin
             byte[] cipher = new byte[clearingMessage.Length - 10];
             Array.Copy(clearingMessage, 10, cipher, 0, cipher.Length);
 
+            // ECB encrypts each half of the variant key under the variant key itself.
             byte[] key = Xor(TransactionKey(ksn, bdk), DATA_VARIANT);
-            byte[] dataKey = new byte[16];
-            Array.Copy(TDes(key, key, 0, 8), dataKey, 8);
-            Array.Copy(TDes(key, key, 8, 8), 0, dataKey, 8, 8);
+            byte[] dataKey = TDes(key, key, 0, 16);
 
             using (TripleDES tdes = TripleDES.Create())
             {
