@@ -1,4 +1,7 @@
 using System;
+using System.Globalization;
+using System.IO;
+using System.Threading;
 using ClosedEFT;
 using Xunit;
 
@@ -51,7 +54,14 @@ namespace Security.Tests
         public void SaleApprovedFillsTheTransaction()
         {
             MonerisESelectEFT eft = Initialized();
-            Assert.True(Sale(eft, "4242424242424242", 9912, 1234));
+            string receiptFile = Path.Combine(Environment.GetFolderPath(Environment.SpecialFolder.LocalApplicationData, Environment.SpecialFolderOption.Create), "test.txt");
+            File.Delete(receiptFile);
+            CultureInfo culture = Thread.CurrentThread.CurrentCulture;
+            Thread.CurrentThread.CurrentCulture = new CultureInfo("fr-FR");
+            try { Assert.True(Sale(eft, "4242424242424242", 9912, 1234)); }
+            finally { Thread.CurrentThread.CurrentCulture = culture; }
+            // The receipt lands in the user's own folder, with the amount as the terminal got it.
+            Assert.Contains("Amount:\t12.34\r\n", File.ReadAllText(receiptFile));
             Assert.StartsWith("01 APPROVED - THANK YOU 027", eft.ResponseText);
             Assert.Equal("4242XXXXXXXX4242", eft.AccountNumber);
             Assert.Equal(EFTBase.ACCTYPE_CREDIT, eft.AccountType);

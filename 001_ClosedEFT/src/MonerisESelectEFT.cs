@@ -75,6 +75,11 @@ namespace ClosedEFT
             {
                 responseText = "initialize:" + e.Message;
             }
+            if (!initialized)
+            {
+                // Close the port so that the next call starts over.
+                shutdown();
+            }
             return initialized;
         }
 
@@ -124,7 +129,7 @@ namespace ClosedEFT
             int amount = 0;
             try
             {
-                amount = (int)(Convert.ToDouble(number) * 100.0 + 0.5);
+                amount = (int)(Convert.ToDouble(number, System.Globalization.CultureInfo.InvariantCulture) * 100.0 + 0.5);
             }
             catch (Exception)
             {
@@ -134,7 +139,7 @@ namespace ClosedEFT
         
         private string formatAmount(int number)
         {
-            return String.Format("{0:F2}",(Convert.ToDouble(number)/100.0));
+            return String.Format(System.Globalization.CultureInfo.InvariantCulture, "{0:F2}",(Convert.ToDouble(number)/100.0));
         }
 
         private string formatNumber2(int number)
@@ -192,6 +197,8 @@ namespace ClosedEFT
                     }
                 }
                 result = isTerminalReady;
+                // A reply that came after its transaction timed out must not answer the next one.
+                reponseEvent.Reset();
             }
             catch (Exception e)
             {
@@ -504,9 +511,10 @@ namespace ClosedEFT
                 "Transaction Type:\t".PadLeft(20) + receipt.TransType + "\r\n";
 
 
-                StreamWriter sw = File.CreateText("c:\\test.txt");
-                sw.Write(s);
-                sw.Close();
+                using (StreamWriter sw = File.CreateText(Path.Combine(Environment.GetFolderPath(Environment.SpecialFolder.LocalApplicationData, Environment.SpecialFolderOption.Create), "test.txt")))
+                {
+                    sw.Write(s);
+                }
 
                 responseResult = (Convert.ToInt32(receipt.ResponseCode) < 50);
                 responseCode = receipt.ResponseCode;

@@ -53,7 +53,7 @@ namespace LORDELIN.Utilities
 		public const string RSA_MD4RSA 			= "1.2.840.113549.1.1.3";
 		public const string RSA_MD5RSA 			= "1.2.840.113549.1.1.4";
 		public const string RSA_SHA1RSA			= "1.2.840.113549.1.1.5";
-		public const string RSA_SETOAEP_RSA		= "1.2.840.113549.1.1.5";
+		public const string RSA_SETOAEP_RSA		= "1.2.840.113549.1.1.6";
 
 		/// <summary>
 		/// The pair lists the key parts used for Diffie-Hellman.

@@ -24,7 +24,7 @@ namespace LORDELIN.Utilities
             set
             {
                 if (l < 0)
-                    value = null;
+                    return;
 
                 // unbox the iterative matrix level.
                 int c = (int)(l / MAX_ROW_LEN);
