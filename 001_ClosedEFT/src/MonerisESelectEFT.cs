@@ -528,11 +528,9 @@ namespace ClosedEFT
                         // account is number is missing spaces from hyphen, 
                         // but pattern type is credit, apply tokenization pattern for credit
                         int count = ((accountNumber.Length < 4) ? (accountNumber.Length/2) : 4);
-                        int idx1=accountNumber.Length-4;
-                        int idx2=0;
-                        int idx3=idx1;
-                        int count2 = 16-accountNumber.Length;
-                        accountNumber = accountNumber.Substring(idx2,idx1)+"".PadRight(count2,'X')+accountNumber.Substring(idx3,count);
+                        int lastFourStart=accountNumber.Length-4;
+                        int maskCount = 16-accountNumber.Length;
+                        accountNumber = accountNumber.Substring(0,lastFourStart)+"".PadRight(maskCount,'X')+accountNumber.Substring(lastFourStart,count);
                     }
                     else
                     {
