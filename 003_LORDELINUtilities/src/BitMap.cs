@@ -10,9 +10,9 @@ namespace LORDELIN.Utilities
         /// <summary>
         /// These are computed from val on every read, not cached.
         /// </summary>
-        public int CountBits { get { return LORDELIN.Utilities.BitMap.BitMap2NumBits(val); } }
-        public IndexFromRight LeftMost { get { return LORDELIN.Utilities.BitMap.LeftMostOne(val); } }
-        public IndexFromRight RightMost { get { return LORDELIN.Utilities.BitMap.RightMostOne(val); } }
+        public int CountBits { get { return BitMap2NumBits(val); } }
+        public IndexFromRight LeftMost { get { return LeftMostOne(val); } }
+        public IndexFromRight RightMost { get { return RightMostOne(val); } }
 
         /// <summary>
         /// Bits are numbered from the right across the whole array: 0 is the lowest bit of the last byte.

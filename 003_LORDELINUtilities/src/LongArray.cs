@@ -35,25 +35,21 @@ namespace LORDELIN.Utilities
 
             get
             {
-                object retVal = null;
-
                 // A negative index reads as null rather than throwing.
                 if (l < 0)
-                    return retVal;
+                    return null;
 
                 // unbox the iterative matrix level.
                 int c = (int)(l / MAX_ROW_LEN);
                 int r = (int)(l % MAX_ROW_LEN);
 
-                retVal = arr[c][r];
-
-                return retVal;
+                return arr[c][r];
             }   // get
         }   // index
 
         // -----------------------------------------------
 
-        private const long MAX_ROW_LEN = (long)System.Int32.MaxValue;
+        private const long MAX_ROW_LEN = System.Int32.MaxValue;
         /// <summary>
         /// About 4.6e18. This still fits in a long, whose maximum is about 9.2e18.
         /// </summary>

@@ -7,8 +7,6 @@ namespace LORDELIN
     /// </summary>
     public class LengthInBytes : Attribute
     {
-        private int _size;
-
         public int Size
         {
             get; set; 
