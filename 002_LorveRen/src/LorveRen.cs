@@ -20,8 +20,6 @@ namespace LorveRen
 
         public string OpenClearingMessage(string clearingMessage, string BDK_Value)
         {
-                // Returned for any exception from conversion or decryption.
-                string decrytedMesage = "error";
             try
             {
                 byte[] ClearingMessageByteArray = StringToByteArray(clearingMessage);
@@ -36,7 +34,8 @@ namespace LorveRen
             catch (Exception ex)
             {
                 Console.WriteLine(ex.Message);
-                return decrytedMesage;
+                // Returned for any exception from conversion or decryption.
+                return "error";
             }
            
         }
@@ -64,8 +63,7 @@ namespace LorveRen
             string byteString = "";
             for (int i = 0; i < ba.Length; i++)
             {
-                // Each byte becomes two uppercase digits and a space, so {0x0A, 0xFF} gives "0A FF
-                // ".
+                // Each byte becomes two uppercase digits and a space, so {0x0A, 0xFF} gives "0A FF ".
                 byteString += String.Format("{0:X2} ", ba[i]);
             }
             return byteString;
